@@ -19,22 +19,30 @@ public class MenuNavigation : MonoBehaviour
         menu.SetActive(false);
 
         // The tutorial is the story run while it is not completed.
+        Level level = null;
         if (mode == "story" || mode == "tutorial")
         {
-            storyMode.StartLevel();
+            level = storyMode;
         }
         else if (mode == "minute")
         {
-            minuteMode.StartLevel();
+            level = minuteMode;
         }
         else if (mode == "endless")
         {
-            endlessMode.StartLevel();
+            level = endlessMode;
         }
         else if (mode == "bonus")
         {
-            bonusLevel.StartLevel();
+            level = bonusLevel;
         }
+
+        // Every level acts on the shared state, so only the one being played runs.
+        storyMode.enabled = level == storyMode;
+        minuteMode.enabled = level == minuteMode;
+        endlessMode.enabled = level == endlessMode;
+        bonusLevel.enabled = level == bonusLevel;
+        level.StartLevel();
 
         GameController.state = "playing";
     }

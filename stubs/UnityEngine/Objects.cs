@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -62,6 +63,8 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) return t;
             return default(T);
         }
+
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public T AddComponent<T>() where T : Component, new() { return Attach(new T()); }
 
