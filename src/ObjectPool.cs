@@ -49,11 +49,12 @@ public class ObjectPool : MonoBehaviour
     }
 
     /// <summary>
+    /// Only copies of the prefabs are kept (a split wall's second half names the WallHolder as its root).
     /// An object already in the pool is left alone, so a coin wall found once per coin is pooled once.
     /// </summary>
     public void PoolObject(GameObject obj)
     {
-        if (pooledObjects.Contains(obj))
+        if (pooledObjects.Contains(obj) || System.Array.Find(objectPrefabs, p => p.name == obj.name) == null)
         {
             return;
         }

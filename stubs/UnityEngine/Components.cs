@@ -5,6 +5,7 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
+        internal int epoch;
         internal virtual Vector3 center { get { return transform.position; } }
         internal virtual Vector3 half { get { return Vector3.zero; } }
     }

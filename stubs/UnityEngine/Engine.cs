@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<GameObject> doomed = new List<GameObject>();
         internal static int frame;
-        static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        static Dictionary<(Collider2D, Collider2D), (int, int)> touching = new Dictionary<(Collider2D, Collider2D), (int, int)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         public static void Step()
@@ -71,6 +71,7 @@ namespace UnityEngine
             if (!go.active) return;
             foreach (Component c in go.components.ToArray())
             {
+                if (!on && c is Collider2D collider) collider.epoch++;
                 if (!(c is Behaviour b)) continue;
                 if (on && !b.awake) Wake(b);
                 else if (b.awake && b.enabled) Send(b, on ? "OnEnable" : "OnDisable");
@@ -121,28 +122,37 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// A contact lasts while both colliders stay enabled and active; one that was deactivated in between
+        /// starts a new contact.
+        /// </summary>
         static void Triggers()
         {
             var live = new List<Collider2D>();
             foreach (Behaviour b in behaviours) if (b is Collider2D c && c.enabled && c.gameObject.activeInHierarchy) live.Add(c);
-            var now = new HashSet<(Collider2D, Collider2D)>();
+            var now = new Dictionary<(Collider2D, Collider2D), (int, int)>();
             for (int i = 0; i < live.Count; i++)
             {
                 for (int j = i + 1; j < live.Count; j++)
                 {
-                    var pair = live[i].id < live[j].id ? (live[i], live[j]) : (live[j], live[i]);
                     if (!Overlap(live[i], live[j])) continue;
-                    now.Add(pair);
-                    if (touching.Contains(pair)) continue;
-                    pair.Item1.gameObject.SendMessage("OnTriggerEnter2D", pair.Item2);
-                    pair.Item2.gameObject.SendMessage("OnTriggerEnter2D", pair.Item1);
+                    var pair = live[i].id < live[j].id ? (live[i], live[j]) : (live[j], live[i]);
+                    now[pair] = (pair.Item1.epoch, pair.Item2.epoch);
                 }
             }
-            foreach (var pair in touching)
+            foreach (var contact in touching)
             {
-                if (now.Contains(pair)) continue;
-                if (pair.Item1.gameObject.activeInHierarchy) pair.Item1.gameObject.SendMessage("OnTriggerExit2D", pair.Item2);
-                if (pair.Item2.gameObject.activeInHierarchy) pair.Item2.gameObject.SendMessage("OnTriggerExit2D", pair.Item1);
+                if (now.TryGetValue(contact.Key, out var epochs) && epochs == contact.Value) continue;
+                var (a, b) = contact.Key;
+                if (a.gameObject.activeInHierarchy) a.gameObject.SendMessage("OnTriggerExit2D", b);
+                if (b.gameObject.activeInHierarchy) b.gameObject.SendMessage("OnTriggerExit2D", a);
+            }
+            foreach (var contact in now)
+            {
+                if (touching.TryGetValue(contact.Key, out var epochs) && epochs == contact.Value) continue;
+                var (a, b) = contact.Key;
+                a.gameObject.SendMessage("OnTriggerEnter2D", b);
+                b.gameObject.SendMessage("OnTriggerEnter2D", a);
             }
             touching = now;
         }

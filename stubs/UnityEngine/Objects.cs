@@ -182,6 +182,8 @@ namespace UnityEngine
             get { return parentTransform; }
             set
             {
+                // As in Unity, a transform cannot be put under itself or its own children.
+                for (Transform t = value; t != null; t = t.parentTransform) if (t == this) return;
                 Vector3 p = position;
                 Quaternion r = rotation;
                 if (parentTransform != null) parentTransform.children.Remove(this);
