@@ -14,8 +14,8 @@ public static class Scene
     /// <summary>Wall prefabs: type, side suffixes, length, speed.</summary>
     static readonly (string type, string[] sides, float length, float speed)[] wallTable =
     {
-        ("Black Wall", fourSides, 8, 5),
-        ("Danger Wall", fourSides, 8, 6),
+        ("Black Wall", fourSides, 8, 4),
+        ("Danger Wall", fourSides, 8, 4),
         ("Green Wall", fourSides, 8, 5),
         ("Pink Wall", fourSides, 12, 5),
         ("Blizzard Wall", fourSides, 3, 7),
@@ -192,7 +192,7 @@ public static class Scene
 
         GameObject player = Make("Player", tag: "Player");
         Animator playerAnimator = player.AddComponent<Animator>();
-        playerAnimator.events["Death"] = (1.5f, "DeathAnimationEnded");
+        playerAnimator.events["Death"] = (2.5f, "DeathAnimationEnded");
         PlayerController playerController = player.AddComponent<PlayerController>();
         playerController.anim = playerAnimator;
         game.player = player.AddComponent<SpriteRenderer>();
