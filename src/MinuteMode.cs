@@ -138,6 +138,8 @@ public class MinuteMode : Level
         writtenScore = 0;
         scoreHandler.StartLevel();
         clock.StartLevel();
+        // The clock runs from the start of play.
+        Clock.state = "started";
         comboCounter.StartLevel();
         powerupGenerator.StartGame();
         // Time scale and pitches are reset in case a previous freeze was cut short.
@@ -169,6 +171,8 @@ public class MinuteMode : Level
         base.LoseLevel();
         comboCounter.EndLevel();
         RemoveObjects();
+        // The shield ends with the level, so walls can kill in the next one.
+        shield.DeactivateShield();
 
         if (score > highScore)
         {

@@ -79,6 +79,7 @@ static class Play
         }
         pickup.transform.position = Scene.Find("Player").transform.position;
         Engine.Step();
+        Engine.Step();
     }
 
     /// <summary>The names of the walls on the field.</summary>

@@ -90,7 +90,8 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+        /// <summary>Never -0, which Unity's runtime prints as 0.</summary>
+        public static float Ceil(float f) { return (float)Math.Ceiling(f) + 0f; }
     }
 
     public static class Random
