@@ -230,7 +230,7 @@ public class GameController : MonoBehaviour {
 
     public void SetSpentCoins(int numberOfCoins)
     {
-        SaveLoad.mySaveFile.COINS += numberOfCoins;
+        SaveLoad.mySaveFile.COINS -= numberOfCoins;
         SaveLoad.Save();
         OnlineBackup.instance.SaveBackupToServer();
         SaveLoad.mySaveFile.COINS += numberOfCoins;

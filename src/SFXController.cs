@@ -83,8 +83,8 @@ public class SFXController : MonoBehaviour
             playerExplosionSFX[i].mute = sfxMute;
         }
 
-        // Stored flag flips alongside: 1 means muted, 0 unmuted.
-        if (PlayerPrefs.GetInt(GameController.MUTE_SFX) == 0)
+        // Stored flag follows the mute state: 1 means muted, 0 unmuted.
+        if (sfxMute)
         {
             PlayerPrefs.SetInt(GameController.MUTE_SFX, 1);
         }
@@ -102,7 +102,7 @@ public class SFXController : MonoBehaviour
         bgPerc.mute = musicMute;
         musicIconOff.SetActive(!musicIconOff.activeSelf);
 
-        if (PlayerPrefs.GetInt(GameController.MUTE_MUSIC) == 0)
+        if (musicMute)
         {
             PlayerPrefs.SetInt(GameController.MUTE_MUSIC, 1);
         }
