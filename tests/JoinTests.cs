@@ -10,12 +10,6 @@ public class JoinTests
         Play.Frames(2);
     }
 
-    static void FramesUntil(string state)
-    {
-        for (int i = 0; i < 9000 && GameController.state != state; i++) Engine.Step();
-        Assert.Equal(state, GameController.state);
-    }
-
     [Fact]
     public void TheMinuteModeRunsItsClockCombosPowerupsAndShieldToTheResults()
     {
@@ -41,12 +35,12 @@ public class JoinTests
 
         Assert.True(Shield.isAlive);
         Wall wall = ObjectPool.instance.GetObjectForType("Black Wall Top", false, new Vector3(9, 9, 0)).GetComponent<Wall>();
-        FramesUntil("continueWait");
+        Play.FramesUntil("continueWait");
         Assert.False(Shield.isAlive);
-        FramesUntil("playing");
+        Play.FramesUntil("playing");
         Assert.True(wall.explosion.activeSelf);
 
-        FramesUntil("menu");
+        Play.FramesUntil("menu");
         Assert.True(Play.Active("Minute_Results"));
         Assert.Equal("Final Score: " + MinuteMode.score, Play.Text("Final Score"));
         Assert.Equal(MinuteMode.score, SaveLoad.mySaveFile.MINUTE_HIGHSCORE);
@@ -69,11 +63,11 @@ public class JoinTests
         Assert.Equal("Score: 2", Play.Text("Score"));
 
         Play.Run("move 0 0");
-        FramesUntil("deathAnimation");
+        Play.FramesUntil("deathAnimation");
         Assert.Equal("Death", Play.Get<Animator>("Player").lastTrigger);
-        FramesUntil("over");
+        Play.FramesUntil("over");
         Assert.True(Play.Active("DeathFade"));
-        FramesUntil("menu");
+        Play.FramesUntil("menu");
         Assert.True(Play.Active("Endless_Results"));
         Assert.Equal("High Score: 2", Play.Text("Endless High Score"));
     }
@@ -83,7 +77,7 @@ public class JoinTests
     {
         Play.Launch(soul: 0, coins: 10);
         Play.Run("call Menu StartGame bonus");
-        FramesUntil("menu");
+        Play.FramesUntil("menu");
         Assert.True(Play.Active("Bonus_Results"));
         Assert.Equal(0, BonusLevel.wallsLeft);
         Assert.Equal("40 Riches Appeared", Play.Text("Riches Appeared"));

@@ -48,6 +48,12 @@ static class Play
         for (int i = 0; i < n; i++) Engine.Step();
     }
 
+    public static void FramesUntil(string state)
+    {
+        for (int i = 0; i < 9000 && GameController.state != state; i++) Engine.Step();
+        Assert.Equal(state, GameController.state);
+    }
+
     public static T Get<T>(string name)
     {
         return Scene.Find(name).GetComponent<T>();
