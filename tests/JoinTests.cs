@@ -83,6 +83,7 @@ public class JoinTests
         Assert.Equal("40 Riches Appeared", Play.Text("Riches Appeared"));
         Assert.Equal(BonusLevel.coinsCollected + " Riches Collected", Play.Text("Riches Collected"));
         Assert.True(BonusLevel.coinsCollected >= 8);
+        Assert.Equal(10 + BonusLevel.coinsCollected, SaveLoad.mySaveFile.COINS);
         Assert.Equal(0, Play.Count("CoinWall"));
     }
 }

@@ -105,6 +105,7 @@ public class MissingClassTests
         Assert.True(Play.Active("Full Marker 2"));
         Play.TakePickup();
         Play.Frames(150);
+        Assert.All(GameObject.FindGameObjectsWithTag("Wall").Where(w => w.name.StartsWith("Black")), w => Assert.True(w.GetComponent<Wall>().explosion.activeSelf));
         Assert.Contains("Rotating Wall", string.Join(",", Play.Walls()));
         Assert.Equal("playing", GameController.state);
 
@@ -119,5 +120,13 @@ public class MissingClassTests
         Assert.Equal("menu", GameController.state);
         Assert.True(Play.Active("Main_Screen"));
         Assert.True(JsonUtility.FromJson<SaveFile>(File.ReadAllText(Path.Combine(Play.data, "save.json"))).TUTORIAL_COMPLETED);
+
+        Play.Run("call Menu StartGame story", "move 0 0");
+        Shield.isAlive = false;
+        Play.FramesUntil("over");
+        Assert.True(Play.Active("DeathFade"));
+        Play.FramesUntil("menu");
+        Assert.True(Play.Active("Menu"));
+        Assert.Equal("StoryMeterReset", Play.Get<Animator>("Empty Marker 0").lastTrigger);
     }
 }
