@@ -37,7 +37,7 @@ namespace UnityEngine
             }
             foreach (Behaviour b in behaviours.ToArray())
             {
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy && behaviours.Contains(b)) Send(b, "Update");
+                if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
             }
             foreach (Coroutine c in coroutines.ToArray()) if (c.ready) c.Run();
             coroutines.RemoveAll(c => c.done);
@@ -79,7 +79,7 @@ namespace UnityEngine
             foreach (Transform t in go.transform.children.ToArray()) Activate(t.gameObject, on);
         }
 
-        internal static void Detach(Component c)
+        static void Detach(Component c)
         {
             c.gameObject.components.Remove(c);
             if (c is Behaviour b) behaviours.Remove(b);

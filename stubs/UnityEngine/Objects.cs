@@ -22,10 +22,10 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original) { return Engine.Instantiate(original); }
 
+        /// <summary>The object goes at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) Engine.doomed.Add(go);
-            else if (obj is Component c) Engine.Detach(c);
         }
 
         public static void DontDestroyOnLoad(Object target) { }
