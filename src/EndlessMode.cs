@@ -68,8 +68,9 @@ public class EndlessMode : Level
 
         if (score > highScore)
         {
-            // Kept in memory for the results screen.
+            // Kept for the results screen and stored for the next launch.
             highScore = score;
+            PlayerPrefs.SetInt(HIGHSCORE_ENDLESS, score);
         }
 
         GameController.instance.menuNavigation.OpenMenu();

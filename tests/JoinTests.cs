@@ -70,6 +70,11 @@ public class JoinTests
         Play.FramesUntil("menu");
         Assert.True(Play.Active("Endless_Results"));
         Assert.Equal("High Score: 2", Play.Text("Endless High Score"));
+
+        Play.Launch(soul: 6, folder: Play.data);
+        Play.Run("call Menu StartGame endless", "move 0 0");
+        Play.FramesUntil("menu");
+        Assert.Equal("High Score: 2", Play.Text("Endless High Score"));
     }
 
     [Fact]
