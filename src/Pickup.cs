@@ -7,7 +7,8 @@ public class Pickup : Powerup
 {
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (!other.CompareTag("Player"))
+        // Scores only in play: a touch while dying must not move the level on.
+        if (!other.CompareTag("Player") || GameController.state != "playing")
         {
             return;
         }

@@ -121,8 +121,13 @@ public class MissingClassTests
         Assert.True(Play.Active("Main_Screen"));
         Assert.True(JsonUtility.FromJson<SaveFile>(File.ReadAllText(Path.Combine(Play.data, "save.json"))).TUTORIAL_COMPLETED);
 
-        Play.Run("call Menu StartGame story", "move 0 0");
+        Play.Run("call Menu StartGame story");
+        for (int i = 0; i < 3; i++) Play.TakePickup();
+        Play.Run("move 0 0");
         Shield.isAlive = false;
+        Play.FramesUntil("deathAnimation");
+        Play.TakePickup();
+        Assert.Equal("deathAnimation", GameController.state);
         Play.FramesUntil("over");
         Assert.True(Play.Active("DeathFade"));
         Play.FramesUntil("menu");
