@@ -32,11 +32,12 @@ public static class Program
         if (words.Length == 0) return "";
         switch (words[0])
         {
-            case "frames":
-                for (int i = int.Parse(words[1]); i > 0; i--) Engine.Step();
+            // A mistyped or missing number falls through to the commands line.
+            case "frames" when words.Length == 2 && int.TryParse(words[1], out int frames):
+                for (; frames > 0; frames--) Engine.Step();
                 return "";
-            case "move":
-                Scene.Find("Player").transform.position = new Vector3(Number(words[1]), Number(words[2]), 0);
+            case "move" when words.Length == 3 && Number(words[1], out float x) && Number(words[2], out float y):
+                Scene.Find("Player").transform.position = new Vector3(x, y, 0);
                 return "";
             case "call" when words.Length >= 3:
                 // Object names may hold spaces: the method is the first word after the name that is found.
@@ -57,7 +58,14 @@ public static class Program
                     {
                         FieldInfo field = c.GetType().GetField(words[i]);
                         if (field == null) continue;
-                        field.SetValue(c, Convert.ChangeType(string.Join(" ", words.Skip(i + 1)), field.FieldType, CultureInfo.InvariantCulture));
+                        try
+                        {
+                            field.SetValue(c, Convert.ChangeType(string.Join(" ", words.Skip(i + 1)), field.FieldType, CultureInfo.InvariantCulture));
+                        }
+                        catch (FormatException)
+                        {
+                            return Commands;
+                        }
                         return "";
                     }
                     return "no such field\n";
@@ -66,12 +74,14 @@ public static class Program
             case "show":
                 return Show();
         }
-        return "commands: frames N | move X Y | call OBJECT METHOD [ARG] | set OBJECT FIELD VALUE | show\n";
+        return Commands;
     }
 
-    static float Number(string word)
+    const string Commands = "commands: frames N | move X Y | call OBJECT METHOD [ARG] | set OBJECT FIELD VALUE | show\n";
+
+    static bool Number(string word, out float value)
     {
-        return float.Parse(word, CultureInfo.InvariantCulture);
+        return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
     }
 
     static string Show()
@@ -81,9 +91,14 @@ public static class Program
         text.AppendLine($"state {GameController.state}, mode {GameController.mode}, clock {Clock.state}, timeScale {Time.timeScale:0.##}");
         text.AppendLine("screens: " + string.Join(", ", Scene.Find("Menu").GetComponent<MenuNavigation>().screens.Where(s => s.activeInHierarchy).Select(s => s.name)));
         foreach (GameObject o in all) if (o.GetComponent<Text>() != null) text.AppendLine($"text {o.name}: {o.GetComponent<Text>().text}");
-        text.AppendLine($"walls {Count(all, "Wall")}, coin walls {Count(all, "CoinWall")}, powerups {Count(all, "Powerup")}");
-        GameObject pickup = all.Find(o => o.name == "Pickup");
-        text.AppendLine($"pickup {(pickup == null ? "none" : pickup.transform.position.ToString())}, player {Scene.Find("Player").transform.position}");
+        // Where to dodge and what to take: each wall, coin wall (its root once) and powerup with its place.
+        foreach (GameObject o in all.Where(o => o.CompareTag("Wall"))) text.AppendLine($"wall {o.name} {o.transform.position}");
+        foreach (CoinWall c in all.Select(o => o.GetComponent<CoinWall>()).Where(c => c != null))
+        {
+            text.AppendLine($"coin wall {c.name} {c.transform.position}, coins {c.coins.Count(coin => coin.activeSelf)}");
+        }
+        foreach (GameObject o in all.Where(o => o.CompareTag("Powerup"))) text.AppendLine($"powerup {o.name} {o.transform.position}");
+        text.AppendLine($"player {Scene.Find("Player").transform.position}");
         Transform lens = Scene.Find("Camera").transform;
         text.AppendLine($"camera {lens.position}, size {lens.GetComponent<Camera>().orthographicSize:0.##}");
         text.AppendLine("save " + JsonUtility.ToJson(SaveLoad.mySaveFile));
@@ -96,10 +111,5 @@ public static class Program
             if (anim != null && o.transform.root != holder) text.AppendLine($"animator {o.name}: {anim.lastTrigger ?? anim.lastState}");
         }
         return text.ToString();
-    }
-
-    static int Count(System.Collections.Generic.List<GameObject> objects, string tag)
-    {
-        return objects.Count(o => o.CompareTag(tag));
     }
 }

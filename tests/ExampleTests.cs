@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,14 @@ public class ExampleTests
         shown = Play.Run("call Menu StartGame endless", "frames 300", "show");
         Assert.Matches("state (playing|deathAnimation), mode endless", shown);
         Assert.Contains("Danger Wall", string.Join(",", Play.Walls()));
+        Assert.StartsWith("commands:", Play.Run("frames x") + Play.Run("move 1"));
+        Assert.Matches(@"\nwall Danger Wall \w+ \(", Play.Run("show"));
+
+        Play.Launch(soul: 6);
+        Play.Run("call Menu StartGame minute", "move 9 6", "frames 330");
+        Match red = Regex.Match(Play.Run("show"), @"\npowerup Powerup_Red \((\S+), (\S+),");
+        Play.Run($"move {red.Groups[1]} {red.Groups[2]}", "frames 2");
+        Assert.Matches(@"\ncoin wall Coin Wall \w+ \(.*\), coins 5\n", Play.Run("show"));
     }
 
     [Fact]
