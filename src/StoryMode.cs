@@ -57,6 +57,7 @@ public class StoryMode : Level
         else if (GameController.state == "over")
         {
             deathFade.SetActive(true);
+            CameraController.instance.ActivateLerp();
         }
         else if (GameController.state == "reset")
         {

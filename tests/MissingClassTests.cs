@@ -129,7 +129,9 @@ public class MissingClassTests
         Play.TakePickup();
         Assert.Equal("deathAnimation", GameController.state);
         Play.FramesUntil("over");
+        Play.Frames(30);
         Assert.True(Play.Active("DeathFade"));
+        Assert.Equal(5, Play.Get<Camera>("Camera").orthographicSize);
         Play.FramesUntil("menu");
         Assert.True(Play.Active("Menu"));
         Assert.Equal("StoryMeterReset", Play.Get<Animator>("Empty Marker 0").lastTrigger);
