@@ -207,7 +207,6 @@ public static class Scene
         CameraController cameraController = cameraObject.AddComponent<CameraController>();
         cameraController.resetVector = new Vector3(0, 0, -10);
         cameraController.endMarker = player.transform;
-        cameraController.speed = 20;
         GameObject lens = Make("Camera", cameraObject);
         lens.transform.localPosition = Vector3.zero;
         lens.AddComponent<CameraShake>();

@@ -20,7 +20,7 @@ public class CameraController : MonoBehaviour
     {
         if (lerping)
         {
-            // Progress grows with time since ActivateLerp; journeyLength is measured from
+            // Progress grows with time since the first ActivateLerp; journeyLength is measured from
             // resetVector, not the current position.
             float distCovered = (Time.time - startTime) * speed;
             float fracJourney = distCovered / journeyLength;
@@ -41,6 +41,11 @@ public class CameraController : MonoBehaviour
 
     public void ActivateLerp()
     {
+        // The levels call this every frame of the over state; the start time is kept from the first call.
+        if (lerping)
+        {
+            return;
+        }
         lerping = true;
         startTime = Time.time;
         journeyLength = Vector3.Distance(resetVector, endMarker.position);
