@@ -215,7 +215,7 @@ public class GameController : MonoBehaviour {
             }
             else if (number > 999)
             {
-                numberText = (Mathf.Round(number / 1000)).ToString("F1") + "k";
+                numberText = (number / 1000).ToString("F1") + "k";
             }
         }
 

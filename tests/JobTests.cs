@@ -14,8 +14,8 @@ public class JobTests
         Assert.Equal("X 12345", Play.Text("Coins"));
         Play.Run("call Menu StartGame bonus", "call GameController SetSpentCoins -1", "frames 1");
         Assert.Equal("X 12k", Play.Text("Coins"));
-        Play.Run("call GameController SetSpentCoins 11000", "frames 200");
-        Assert.Equal("X 1.0k", Play.Text("Coins"));
+        Play.Run("call GameController SetSpentCoins 10850", "frames 220");
+        Assert.Equal("X 1.5k", Play.Text("Coins"));
 
         Play.Launch(soul: 0, coins: 12345);
         Play.Run("call Menu StartGame bonus", "call GameController SetSpentCoins -1", "frames 1");
