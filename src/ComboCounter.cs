@@ -71,7 +71,7 @@ public class ComboCounter : MonoBehaviour
         if (currentCombo > 2)
         {
             comboVisual.gameObject.SetActive(true);
-            float speedX2Val = (currentCombo / 100) * 0.15f;
+            float speedX2Val = (currentCombo / 100f) * 0.15f;
             if (speedX2Val > 0.15f)
             {
                 speedX2Val = 0.15f;

@@ -40,7 +40,7 @@ public class RuleTests
         Assert.False(Play.Active("Combo Visual"));
         ComboCounter.comboToAdd = 1;
         Play.Frames(1);
-        Assert.Equal(before - 2 / 60f - 0.05f, PowerupGenerator.nextPowerupTime, 3);
+        Assert.Equal(before - 2 / 60f - 0.05f - 0.0045f, PowerupGenerator.nextPowerupTime, 4);
         Assert.True(Play.Active("Combo Visual"));
         Assert.Equal("COMBO: 3", Play.Text("Combo"));
 
