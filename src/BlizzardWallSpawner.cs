@@ -28,18 +28,16 @@ public class BlizzardWallSpawner : WallSpawner {
 
         } while (r == lastR || closedSpawners[r]);
 
-        GameObject go;
-
         if (r == 0) {
             // x is random within 4 units of each screen edge's limit, giving ±(width - 4).
-            go = ObjectPool.instance.GetObjectForType(type + " Top", false, topPosition + new Vector3(Random.Range(-widthBias, widthBias), 0, 0));
+            ObjectPool.instance.GetObjectForType(type + " Top", false, topPosition + new Vector3(Random.Range(-widthBias, widthBias), 0, 0));
         } else if (r == 1) {
-            go = ObjectPool.instance.GetObjectForType(type + " Bottom", false, bottomPosition + new Vector3(Random.Range(-widthBias, widthBias), 0, 0));
+            ObjectPool.instance.GetObjectForType(type + " Bottom", false, bottomPosition + new Vector3(Random.Range(-widthBias, widthBias), 0, 0));
         } else if (r == 2) {
             // y is random between -6 and 4.
-            go = ObjectPool.instance.GetObjectForType(type + " Left", false, leftPosition + new Vector3(0, Random.Range(-heightBias, heightBias) - 1, 0));
+            ObjectPool.instance.GetObjectForType(type + " Left", false, leftPosition + new Vector3(0, Random.Range(-heightBias, heightBias) - 1, 0));
         } else if (r == 3) {
-            go = ObjectPool.instance.GetObjectForType(type + " Right", false, rightPosition + new Vector3(0, Random.Range(-heightBias, heightBias) - 1, 0));
+            ObjectPool.instance.GetObjectForType(type + " Right", false, rightPosition + new Vector3(0, Random.Range(-heightBias, heightBias) - 1, 0));
         }
 
         lastR = r;

@@ -24,16 +24,14 @@ public class DiagonalWallSpawner : WallSpawner {
 
         } while (r == lastR);
 
-        GameObject go;
-
         if (r == 0) {
-            go = ObjectPool.instance.GetObjectForType(type + " Left Positive", false, leftPosition + new Vector3(-7, 0, 0));
+            ObjectPool.instance.GetObjectForType(type + " Left Positive", false, leftPosition + new Vector3(-7, 0, 0));
         } else if (r == 1) {
-            go = ObjectPool.instance.GetObjectForType(type + " Left Negative", false, leftPosition + new Vector3(-7, 0, 0));
+            ObjectPool.instance.GetObjectForType(type + " Left Negative", false, leftPosition + new Vector3(-7, 0, 0));
         } else if (r == 2) {
-            go = ObjectPool.instance.GetObjectForType(type + " Right Positive", false, rightPosition + new Vector3(7, 0, 0));
+            ObjectPool.instance.GetObjectForType(type + " Right Positive", false, rightPosition + new Vector3(7, 0, 0));
         } else if (r == 3) {
-            go = ObjectPool.instance.GetObjectForType(type + " Right Negative", false, rightPosition + new Vector3(7, 0, 0));
+            ObjectPool.instance.GetObjectForType(type + " Right Negative", false, rightPosition + new Vector3(7, 0, 0));
         }
 
 

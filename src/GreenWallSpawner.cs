@@ -55,16 +55,14 @@ public class GreenWallSpawner : WallSpawner {
             
         } while (r == lastR || r == firstR);
 
-        GameObject go;
-
         if (r == 0) {
-            go = ObjectPool.instance.GetObjectForType(type + " Top", false, topPosition);
+            ObjectPool.instance.GetObjectForType(type + " Top", false, topPosition);
         } else if (r == 1) {
-            go = ObjectPool.instance.GetObjectForType(type + " Bottom", false, bottomPosition);
+            ObjectPool.instance.GetObjectForType(type + " Bottom", false, bottomPosition);
         } else if (r == 2) {
-            go = ObjectPool.instance.GetObjectForType(type + " Left", false, leftPosition);
+            ObjectPool.instance.GetObjectForType(type + " Left", false, leftPosition);
         } else if (r == 3) {
-            go = ObjectPool.instance.GetObjectForType(type + " Right", false, rightPosition);
+            ObjectPool.instance.GetObjectForType(type + " Right", false, rightPosition);
         }
 
         firstR = lastR;

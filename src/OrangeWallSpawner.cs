@@ -25,16 +25,14 @@ public class OrangeWallSpawner : WallSpawner {
 
         } while (r == lastR);
 
-        GameObject go;
-
         if (r == 0) {
-            go = ObjectPool.instance.GetObjectForType(type + " Top CW", false, topPosition);
+            ObjectPool.instance.GetObjectForType(type + " Top CW", false, topPosition);
         } else if (r == 1) {
-            go = ObjectPool.instance.GetObjectForType(type + " Top CC", false, topPosition);
+            ObjectPool.instance.GetObjectForType(type + " Top CC", false, topPosition);
         } else if (r == 2) {
-            go = ObjectPool.instance.GetObjectForType(type + " Bottom CW", false, bottomPosition);
+            ObjectPool.instance.GetObjectForType(type + " Bottom CW", false, bottomPosition);
         } else if (r == 3) {
-            go = ObjectPool.instance.GetObjectForType(type + " Bottom CC", false, bottomPosition);
+            ObjectPool.instance.GetObjectForType(type + " Bottom CC", false, bottomPosition);
         }
 
 

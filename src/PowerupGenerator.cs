@@ -72,23 +72,21 @@ public class PowerupGenerator : MonoBehaviour
         } while (r == lastR);
 
 
-        GameObject wall;
-
         if (r == 0)
         {
-            wall = ObjectPool.instance.GetObjectForType("Coin Wall Top", false, topPosition);
+            ObjectPool.instance.GetObjectForType("Coin Wall Top", false, topPosition);
         }
         else if (r == 1)
         {
-            wall = ObjectPool.instance.GetObjectForType("Coin Wall Bottom", false, bottomPosition);
+            ObjectPool.instance.GetObjectForType("Coin Wall Bottom", false, bottomPosition);
         }
         else if (r == 2)
         {
-            wall = ObjectPool.instance.GetObjectForType("Coin Wall Left", false, leftPosition);
+            ObjectPool.instance.GetObjectForType("Coin Wall Left", false, leftPosition);
         }
         else if (r == 3)
         {
-            wall = ObjectPool.instance.GetObjectForType("Coin Wall Right", false, rightPosition);
+            ObjectPool.instance.GetObjectForType("Coin Wall Right", false, rightPosition);
         }
         lastR = r;
     }

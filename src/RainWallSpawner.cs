@@ -20,14 +20,12 @@ public class RainWallSpawner : WallSpawner {
 
         } while (r == lastR);
 
-            GameObject go;
-
         if (r == 0) {
-            go = ObjectPool.instance.GetObjectForType(type, false, topPosition - bias);
+            ObjectPool.instance.GetObjectForType(type, false, topPosition - bias);
         } else if (r == 1) {
-            go = ObjectPool.instance.GetObjectForType(type, false, topPosition);
+            ObjectPool.instance.GetObjectForType(type, false, topPosition);
         } else if (r == 2) {
-            go = ObjectPool.instance.GetObjectForType(type, false, topPosition + bias);
+            ObjectPool.instance.GetObjectForType(type, false, topPosition + bias);
         }
 
         lastR = r;

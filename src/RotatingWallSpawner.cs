@@ -24,16 +24,14 @@ public class RotatingWallSpawner : WallSpawner {
         } while (r == lastR);
 
 
-        GameObject go;
-
         if (r == 0) {
-            go = ObjectPool.instance.GetObjectForType(type + " Left CC", false, leftPosition);
+            ObjectPool.instance.GetObjectForType(type + " Left CC", false, leftPosition);
         } else if (r == 1) {
-            go = ObjectPool.instance.GetObjectForType(type + " Left CW", false, leftPosition);
+            ObjectPool.instance.GetObjectForType(type + " Left CW", false, leftPosition);
         } else if (r == 2) {
-            go = ObjectPool.instance.GetObjectForType(type + " Right CC", false, rightPosition);
+            ObjectPool.instance.GetObjectForType(type + " Right CC", false, rightPosition);
         } else if (r == 3) {
-            go = ObjectPool.instance.GetObjectForType(type + " Right CW", false, rightPosition);
+            ObjectPool.instance.GetObjectForType(type + " Right CW", false, rightPosition);
         }
 
 
