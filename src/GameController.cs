@@ -201,9 +201,7 @@ public class GameController : MonoBehaviour {
     public void UpdateCoinsText()
     {
         float number = SaveLoad.mySaveFile.COINS;
-        string numberText = string.Empty;
-
-        numberText = number.ToString();
+        string numberText = number.ToString();
 
         // Abbreviation applies only outside the menu on screens with aspect ratio above 0.65.
         if (state != "menu" && ResizeToScreen.aspectRatio > 0.65f)
