@@ -71,12 +71,12 @@ public class ComboCounter : MonoBehaviour
         if (currentCombo > 2)
         {
             comboVisual.gameObject.SetActive(true);
-            float speedX2Val = (currentCombo / 100f) * 0.15f;
-            if (speedX2Val > 0.15f)
+            float extraPull = (currentCombo / 100f) * 0.15f;
+            if (extraPull > 0.15f)
             {
-                speedX2Val = 0.15f;
+                extraPull = 0.15f;
             }
-            PowerupGenerator.nextPowerupTime -= 0.05f + speedX2Val;
+            PowerupGenerator.nextPowerupTime -= 0.05f + extraPull;
         }
 
         if (currentCombo > maxCombo)
