@@ -103,7 +103,7 @@ public abstract class WallSpawner {
             closedSpawners[1] = false;
         }
 
-        if (Vector3.Distance(player, leftPosition) < 10.0) {
+        if (Vector3.Distance(player, leftPosition) < 10.0f) {
             closedSpawners[2] = true;
         } else {
             closedSpawners[2] = false;
